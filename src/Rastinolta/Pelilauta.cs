@@ -185,8 +185,6 @@ namespace Rastinolla
 				if (umpeen == false)
 					break;
 			}
-			if (umpeen)
-				return 9;
 
             
 			//Tarkistetaan onko voittorivi syntynyt.
@@ -246,6 +244,8 @@ namespace Rastinolla
 				}
 			}
 
+			if (umpeen)
+				return 9;
 			
 			bool seisahdus = true;
 			for (int x2 = 0; x2 < leveys_; x2++)
