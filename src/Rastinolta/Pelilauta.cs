@@ -475,7 +475,7 @@ namespace Rastinolla
 			}
 
 			//Suoria diagonaalisti oikealta vasemmalle
-			for (int i = (luku - leveys_ - 2); i < (leveys_ - luku + 2); i++)
+			for (int i = (luku - korkeus_ - 2); i < (leveys_ - luku + 2); i++)
 			{
 				suora_ruudut.Clear();
 				for (int j = 0; j < korkeus_; j++)
@@ -492,7 +492,7 @@ namespace Rastinolla
 			}
 
 			//Suoria diagonaalisti vasemmalta oikealle
-			for (int i = (luku - 2); i < (leveys_ * 2 - luku + 2); i++)
+			for (int i = (luku - 2); i < (leveys_ + korkeus_ - luku + 2); i++)
 			{
 				suora_ruudut.Clear();
 				for (int j = 0; j < korkeus_; j++)

@@ -93,7 +93,10 @@ namespace Rastinolla
 		private int laskeTarkistusNumero(string pelaaja, int pisteet)
 		{
 			int tarkistus = this.tarkistusNumero;
-			tarkistus = tarkistus + pelaaja.GetHashCode();
+			int nimenNumero = 0;
+			foreach (char merkki in pelaaja)
+				nimenNumero = nimenNumero * 31 + merkki;
+			tarkistus = tarkistus + nimenNumero;
 			tarkistus = tarkistus * tarkistusNumero * pisteet;
 
 			return Math.Abs(tarkistus);

@@ -83,6 +83,17 @@ namespace Rastinolla.Tests
 			Assert.Equal(new Point(2, 0), l.haeParhaatKoordinaatit(2, 3, 3));
 		}
 
+		[Theory]
+		[InlineData(0, 5, 1, 2, 7)]
+		[InlineData(2, 5, -1, 0, 7)]
+		public void KoneTorjuuVinonRivinKorkeallaLaudalla(int x, int y, int dx, int torjuntaX, int torjuntaY)
+		{
+			Pelilauta l = lauta("...", "...", "...", "...", "...", "...", "...", "...");
+			l.aseta(x, y, 1);
+			l.aseta(x + dx, y + 1, 1);
+			Assert.Equal(new Point(torjuntaX, torjuntaY), l.haeParhaatKoordinaatit(2, 3, 3));
+		}
+
 		[Fact]
 		public void KoneAloittaaTyhjanLaudanKeskelta()
 		{
@@ -103,6 +114,7 @@ namespace Rastinolla.Tests
 			lista.kirjoitaTiedostoon(tiedosto);
 			string[] rivit = File.ReadAllLines(tiedosto);
 			Assert.Equal(new[] { "b", "3", "c", "4" }, new[] { rivit[0], rivit[1], rivit[3], rivit[4] });
+			Assert.Equal("2205", rivit[2]);
 			Assert.Equal(6, rivit.Length);
 
 			TopList luettu = new TopList(2, 7, false);
