@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using Rastinolla;
 
 namespace Rastinolla
 {
@@ -347,7 +346,7 @@ namespace Rastinolla
 				{
 
 					int pisteet = 1;
-					int tyhjiaIlmanVastustajaa = 0;
+					int rastejaIlmanVastustajaa = 0;
 					int n, t;
 
 					for (n = 0; n < luku; n++)
@@ -361,7 +360,7 @@ namespace Rastinolla
 						else if (t == numero)
 						{
 							pisteet *= koneenEduksi;
-							tyhjiaIlmanVastustajaa++;
+							rastejaIlmanVastustajaa++;
 						}
 					}
 
@@ -371,9 +370,9 @@ namespace Rastinolla
 						edellinen = ((Rasti)(ruudut[a-1])).pelaaja;
 					if (a < ruudut.Count - luku)
 						seuraava = ((Rasti)(ruudut[a+luku])).pelaaja;
-					if (edellinen == 0 && seuraava != 0 && tyhjiaIlmanVastustajaa < luku-1)
+					if (edellinen == 0 && seuraava != 0 && rastejaIlmanVastustajaa < luku-1)
 						pisteet = pisteet / 2;
-					if (seuraava == 0 && edellinen != 0 && tyhjiaIlmanVastustajaa < luku-1)
+					if (seuraava == 0 && edellinen != 0 && rastejaIlmanVastustajaa < luku-1)
 						pisteet = pisteet / 2;
 					if (numero == pelaajanNumero)
 						pisteet *= omaAika;
@@ -382,9 +381,9 @@ namespace Rastinolla
 					{
 						if (((Rasti)(ruudut[a + nn])).pelaaja == 0)
 						{
-							int ttttt = ((Rasti)(ruudut[a + nn])).x;
-							int uuuuu = ((Rasti)(ruudut[a + nn])).y;
-							pisteet_[ttttt, uuuuu] += pisteet;
+							int x = ((Rasti)(ruudut[a + nn])).x;
+							int y = ((Rasti)(ruudut[a + nn])).y;
+							pisteet_[x, y] += pisteet;
 						}
 					}
 				}
@@ -437,8 +436,7 @@ namespace Rastinolla
 			}
 			if (tyhja)
 			{
-				Point p = new Point( (int)((int)leveys_ / 2), 
-										(int)((int)korkeus_ / 2));
+				Point p = new Point(leveys_ / 2, korkeus_ / 2);
 				vihjeruudut.Add(p);
 				return p;
 			}
@@ -602,7 +600,7 @@ namespace Rastinolla
 				paras = paras;
 
 			int ruutujaListalla = 0;
-			ArrayList eka_aika_ruudut = new ArrayList();
+			ArrayList parhaat_ruudut = new ArrayList();
 			for (int x = 0; x < leveys_; x++)
 			{
 				for (int y = 0; y < korkeus_; y++)
@@ -611,7 +609,7 @@ namespace Rastinolla
 					{
 
 						Point p = new Point(x , y);
-						eka_aika_ruudut.Add(p);
+						parhaat_ruudut.Add(p);
 
 						vihjeruudut.Add(p);
 
@@ -628,10 +626,10 @@ namespace Rastinolla
 
 			//Generoidaan satunnainen numero.
 			Random satunnainen = new Random();
-			//Arvotaan satunnainen ruutu eka_aika_ruudut
+			//Arvotaan satunnainen ruutu parhaat_ruudut
 			//listasta.
-			int arvottu = satunnainen.Next(eka_aika_ruudut.Count);
-			return (Point)(eka_aika_ruudut[arvottu]);
+			int arvottu = satunnainen.Next(parhaat_ruudut.Count);
+			return (Point)(parhaat_ruudut[arvottu]);
 
 		}
 
