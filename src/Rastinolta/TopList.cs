@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections;
-using Rastinolla;
 
 namespace Rastinolla
 {
@@ -175,14 +174,12 @@ namespace Rastinolla
 			string nimet = "";
 			string pisteet = "";
 			
-			int poika = 1;
-			string rasti = "";
+			int sija = 1;
 			foreach (Tulos t in tulokset)
 			{
-				rasti = nimet;
-				nimet = rasti + "" + poika + ". " + t.pelaaja + "\n";
+				nimet = nimet + sija + ". " + t.pelaaja + "\n";
 				pisteet = pisteet + t.pisteet + "\n";
-				poika++;
+				sija++;
 			}
 			TopListView naytto = new TopListView(otsikko, nimet, pisteet);
 			naytto.ShowDialog();
